@@ -13,6 +13,11 @@ namespace FendeVan
             Construction and Destruction
         *************************************************************************/
 
+        public unsafe EditboxWidget() : base(NewImpl<WorkEditboxWidget>(FENDEVANX.EWidgetKind.Editbox))
+        {
+            m_pImplX = (WorkEditboxWidget*)__GetImpl();
+        }
+
         unsafe private void InitializeComponent()
         {
             m_pImplX = null;

@@ -8,6 +8,11 @@ namespace FendeVan
         /*************************************************************************
             Construction and Destruction
         *************************************************************************/
+        public unsafe GridListWidget() : base(NewImpl<WorkGridListWidget>(FENDEVANX.EWidgetKind.GridList))
+        {
+            m_pImplX = (WorkGridListWidget*)__GetImpl();
+        }
+
         private unsafe void InitializeComponent()
         {
             m_pImplX = null;

@@ -13,6 +13,11 @@ namespace FendeVan
         /*************************************************************************
             Construction and Destruction
         *************************************************************************/
+        public unsafe ListboxWidget() : base(NewImpl<WorkListboxWidget>(FENDEVANX.EWidgetKind.Listbox))
+        {
+            m_pImplX = (WorkListboxWidget*)__GetImpl();
+        }
+
         unsafe private void InitializeComponent()
         {
             m_pImplX = null;

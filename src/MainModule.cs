@@ -167,6 +167,16 @@ public abstract partial class EventFunctor : IDisposable
     /// <summary>
     /// Standard .NET IDisposable implementation, used to destroy managed objects
     /// </summary>
+    protected virtual unsafe void Dispose(bool disposing)
+    {
+        // The native functor is owned here: it frees its GCHandle and is deleted once.
+        WorkEventFunctor* pImpl = (WorkEventFunctor*)m_pImpl;
+        if(pImpl != null)
+            pImpl->Destruct();
+        Module1.delete(pImpl);
+        m_pImpl = null;
+    }
+    //! Standard .NET IDisposable implementation, used to release managed resources
     public void Dispose()
     {
 	    // perform cleanup
@@ -186,6 +196,41 @@ public partial class Widget : IDisposable
     /// null check, so only __GetImpl reports a missing pointer.
     /// </summary>
     unsafe WorkWidget* m_pImpl;
+
+    /// <summary>
+    /// Takes ownership of a native widget that NewImpl made.
+    /// </summary>
+    protected unsafe Widget(WorkWidget* pImpl)
+    {
+        m_pImpl = pImpl;
+    }
+
+    public unsafe Widget() : this(NewImpl<WorkWidget>(EWidgetKind.Widget))
+    {
+    }
+
+    /// <summary>
+    /// Makes the native widget T of the given kind the way EventFunctor makes its functor.
+    /// </summary>
+    protected static unsafe WorkWidget* NewImpl<T>(EWidgetKind kind) where T : unmanaged
+    {
+        WorkWidget*
+        pImpl = (WorkWidget*)Module1.@new((uint)sizeof(T));
+        bool b_constructed = false;
+        // If Construct throws, the finally block frees the raw allocation.
+        try
+        {
+            if(pImpl != null)
+                pImpl = pImpl->Construct(kind);
+            b_constructed = true;
+        }
+        finally
+        {
+            if(!b_constructed)
+                Module1.delete(pImpl);
+        }
+        return pImpl;
+    }
 
     public unsafe bool Create(string type, string name)
     {
@@ -509,7 +554,7 @@ public partial class Widget : IDisposable
         // Throws when the wrapper was never bound to a native widget, so callers get a managed
         // error instead of a null dereference.
         if(pImpl == null)
-            throw new System.InvalidProgramException("FendeVan::Widget::__GetImpl - member 'm_pImpl' is invalid.");
+            throw new InvalidProgramException("FendeVan::Widget::__GetImpl - member 'm_pImpl' is invalid.");
 
 	    return pImpl;
     }
@@ -517,6 +562,13 @@ public partial class Widget : IDisposable
     /// <summary>
     /// Standard .NET IDisposable implementation, used to destroy managed objects
     /// </summary>
+    protected virtual unsafe void Dispose(bool disposing)
+    {
+        // The native widget is owned here and deleted once; its engine window stays in the engine.
+        Module1.delete(m_pImpl);
+        m_pImpl = null;
+    }
+    //! Standard .NET IDisposable implementation, used to release managed resources
     public void Dispose()
     {
 	    // perform cleanup
@@ -536,6 +588,11 @@ public class CheckboxWidget : Widget
     /// nulls it.
     /// </summary>
     unsafe WorkCheckboxWidget* m_pImplX;
+
+    public unsafe CheckboxWidget() : base(NewImpl<WorkCheckboxWidget>(EWidgetKind.Checkbox))
+    {
+        m_pImplX = (WorkCheckboxWidget*)__GetImpl();
+    }
 
     private unsafe void Clear()
     {
@@ -664,6 +721,11 @@ public class ComboboxWidget : Widget
     public static unsafe uint TF_RIGHT_ALIGNED = (uint) *(int*)Module1.TextFormatRightAligned;
     public static unsafe uint TF_CENTRED = (uint) *(int*)Module1.TextFormatCentred;
 
+    public unsafe ComboboxWidget() : base(NewImpl<WorkComboboxWidget>(EWidgetKind.Combobox))
+    {
+        m_pImplX = (WorkComboboxWidget*)__GetImpl();
+    }
+
     private unsafe void Clear()
     {
         m_pImplX = null;
@@ -791,6 +853,11 @@ public class DialogboxWidget : Widget
     /// on Dispose.
     /// </summary>
     unsafe WorkDialogboxWidget* m_pImplX;
+
+    public unsafe DialogboxWidget() : base(NewImpl<WorkDialogboxWidget>(EWidgetKind.Dialogbox))
+    {
+        m_pImplX = (WorkDialogboxWidget*)__GetImpl();
+    }
 
     private unsafe void Clear()
     {

@@ -11,6 +11,11 @@ namespace FendeVan
         /*************************************************************************
             Construction and Destruction
         *************************************************************************/
+        public unsafe MultiLineEditboxWidget() : base(NewImpl<WorkMultiLineEditboxWidget>(FENDEVANX.EWidgetKind.MultiLineEditbox))
+        {
+            m_pImplX = (WorkMultiLineEditboxWidget*)__GetImpl();
+        }
+
         unsafe private void InitializeComponent()
         {
             m_pImplX = null;

@@ -95,6 +95,17 @@ namespace FendeVan
         *************************************************************************/
 
         private unsafe TSUNGUIX.CPrinter* m_pPrinter;
+
+        /// <summary>
+        /// The native printer is owned here and deleted once.
+        /// </summary>
+        protected virtual unsafe void Dispose(bool disposing)
+        {
+            if (m_pPrinter != null)
+                CPrinter.delete_printer((WorkPrinter*)m_pPrinter);
+            m_pPrinter = null;
+        }
+
         /// <summary>
         /// Standard dispose pattern: the work happens in Dispose(bool), and finalization is
         /// suppressed afterward.

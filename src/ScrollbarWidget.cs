@@ -10,6 +10,11 @@ namespace FendeVan
         /*************************************************************************
             Construction and Destruction
         *************************************************************************/
+        public unsafe ScrollbarWidget() : base(NewImpl<WorkScrollbarWidget>(FENDEVANX.EWidgetKind.Scrollbar))
+        {
+            m_pImplX = (WorkScrollbarWidget*)__GetImpl();
+        }
+
         unsafe private void InitializeComponent()
         {
             m_pImplX = null;
