@@ -69,10 +69,8 @@ static class Program
                 b_result = true;
             });
             widgets[0].SubscribeEvent("Clicked", delegator);
-            widgets[0].SubscribeEvent("Clicked", "ui", "example.lua", "on_click");
             using (Event e = new Event("Clicked", "CheckboxWidget"))
                 Step("InjectEvent", TsunGui.InjectEvent(e));
-            Step("script calls", lua.Calls.Count);
 
             TsunGui.Update();
             TsunGui.Render();
