@@ -26,8 +26,9 @@ namespace TSUNGUIX
 
         public static void setReadOnly(CEditboxWidget* p, bool b_setting, bool b_drag_sel)
         {
-            Window.Set(WorkWidget.Of(p), "ReadOnly", b_setting);
-            Window.Set(WorkWidget.Of(p), "DragSelection", b_drag_sel);
+            Window w = WorkWidget.Of(p);
+            Window.Set(w, "ReadOnly", b_setting);
+            Window.Set(w, "DragSelection", b_drag_sel);
         }
 
         public static uint getMaxTextLen(CEditboxWidget* p)
@@ -104,8 +105,9 @@ namespace TSUNGUIX
 
         public static void setReadOnly(CMultiLineEditboxWidget* p, bool b_setting, bool b_drag_sel)
         {
-            Window.Set(WorkWidget.Of(p), "ReadOnly", b_setting);
-            Window.Set(WorkWidget.Of(p), "DragSelection", b_drag_sel);
+            Window w = WorkWidget.Of(p);
+            Window.Set(w, "ReadOnly", b_setting);
+            Window.Set(w, "DragSelection", b_drag_sel);
         }
 
         public static uint getMaxTextLen(CMultiLineEditboxWidget* p)
@@ -279,8 +281,9 @@ namespace TSUNGUIX
 
         public static void setSortEnabled(CListboxWidget* p, bool b_setting, bool b_ascend)
         {
-            Window.Set(WorkWidget.Of(p), "SortEnabled", b_setting);
-            Window.Set(WorkWidget.Of(p), "SortAscending", b_ascend);
+            Window w = WorkWidget.Of(p);
+            Window.Set(w, "SortEnabled", b_setting);
+            Window.Set(w, "SortAscending", b_ascend);
         }
 
         public static void setCurSelBrushImage(CListboxWidget* p, sbyte* image_set, sbyte* image, uint col)
@@ -400,10 +403,11 @@ namespace TSUNGUIX
 
         public static void setStepSize(CScrollbarWidget* p, float size, EStepBtnType type)
         {
+            Window w = WorkWidget.Of(p);
             if (type != EStepBtnType.STEPBTN_INC)
-                Window.Set(WorkWidget.Of(p), "DecStepSize", size);
+                Window.Set(w, "DecStepSize", size);
             if (type != EStepBtnType.STEPBTN_DEC)
-                Window.Set(WorkWidget.Of(p), "IncStepSize", size);
+                Window.Set(w, "IncStepSize", size);
         }
 
         public static float getScrollPosition(CScrollbarWidget* p)

@@ -144,7 +144,8 @@ namespace FENDEVANX
 
         public bool IsActive()
         {
-            return Wnd != null && Wnd == Module1.m_Active;
+            Window w = Wnd;
+            return w != null && w == Module1.m_Active;
         }
 
         public bool IsValid()
@@ -248,13 +249,13 @@ namespace FENDEVANX
             if (w == null)
                 return false;
             Module1.m_Active = w;
-            return Window.Bool(w, "ZOrderingEnabled", true) && w.Restack(true);
+            return IsZOrderingEnabled() && w.Restack(true);
         }
 
         public void Fall()
         {
             Window w = Wnd;
-            if (w != null && Window.Bool(w, "ZOrderingEnabled", true))
+            if (w != null && IsZOrderingEnabled())
                 w.Restack(false);
         }
 
@@ -266,8 +267,9 @@ namespace FENDEVANX
 
         public void SetRiseOnClick(bool b_setting, bool b_fully_forbidden)
         {
-            Window.Set(Wnd, "RiseOnClick", b_setting);
-            Window.Set(Wnd, "RiseOnClickFullyForbidden", b_fully_forbidden);
+            Window w = Wnd;
+            Window.Set(w, "RiseOnClick", b_setting);
+            Window.Set(w, "RiseOnClickFullyForbidden", b_fully_forbidden);
         }
 
         public bool IsZOrderingEnabled()
