@@ -147,11 +147,11 @@ namespace FendeVan
             Construction and Destruction
         *************************************************************************/
 
-        protected override unsafe void Dispose(bool e)
+        protected override unsafe void Dispose(bool disposing)
         {
             // Both branches only drop the pointer and then call base disposal; the native object
             // is never freed here.
-            if (e)
+            if (disposing)
             {
                 try
                 {

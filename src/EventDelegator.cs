@@ -67,9 +67,9 @@ namespace FendeVan
         {
             m_OnEvt = null;
         }
-        protected override void Dispose(bool e)
+        protected override void Dispose(bool disposing)
         {
-            if (e)
+            if (disposing)
             {
                 try
                 {

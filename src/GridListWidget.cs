@@ -36,9 +36,9 @@ namespace FendeVan
         /// Disposal drops the native pointer in either mode, and base disposal always runs through
         /// the finally.
         /// </summary>
-        protected override unsafe void Dispose(bool e)
+        protected override unsafe void Dispose(bool disposing)
         {
-            if (e)
+            if (disposing)
             {
                 try
                 {

@@ -190,9 +190,9 @@ namespace FendeVan
             Construction and Destruction
         *************************************************************************/
 
-        protected override unsafe void Dispose(bool e)
+        protected override unsafe void Dispose(bool disposing)
         {
-            if (e)
+            if (disposing)
             {
                 try
                 {

@@ -217,10 +217,10 @@ namespace FendeVan
             Construction and Destruction
         *************************************************************************/
 
-        protected override unsafe void Dispose(bool e)
+        protected override unsafe void Dispose(bool disposing)
         {
             // Only clears the pointer; the native edit box is not freed by this wrapper.
-            if (e)
+            if (disposing)
             {
                 try
                 {
