@@ -717,9 +717,9 @@ public class ComboboxWidget : Widget
     /// The alignment codes are read once from native globals when the type is initialised. They are
     /// passed to SetCurItemTextFormat.
     /// </summary>
-    public static unsafe uint TF_LEFT_ALIGNED = (uint) *(int*)Module1.TextFormatLeftAligned;
-    public static unsafe uint TF_RIGHT_ALIGNED = (uint) *(int*)Module1.TextFormatRightAligned;
-    public static unsafe uint TF_CENTRED = (uint) *(int*)Module1.TextFormatCentred;
+    public static unsafe uint TF_LEFT_ALIGNED = (uint) *Module1.TextFormatLeftAligned;
+    public static unsafe uint TF_RIGHT_ALIGNED = (uint) *Module1.TextFormatRightAligned;
+    public static unsafe uint TF_CENTRED = (uint) *Module1.TextFormatCentred;
 
     public unsafe ComboboxWidget() : base(NewImpl<WorkComboboxWidget>(EWidgetKind.Combobox))
     {

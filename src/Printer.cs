@@ -25,7 +25,7 @@ namespace FendeVan
             {
                 if (ptr != null)
                 {
-                    m_pPrinter = (TSUNGUIX.CPrinter*)CPrinter.__setPrinterAdapter(ptr, this);
+                    m_pPrinter = CPrinter.__setPrinterAdapter(ptr, this);
                 }
                 else
                 {

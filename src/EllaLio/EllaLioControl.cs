@@ -29,7 +29,7 @@ namespace EllaLio
                 try
                 {
                     if (components != null)
-                        ((IDisposable)components).Dispose();
+                        components.Dispose();
                 }
                 finally
                 {
