@@ -50,9 +50,8 @@ namespace FendeVan
         {
             if (m_OnEvt == null)
                 return false;
-            Delegate[] list;
             bool b_result = false;
-            list = m_OnEvt.GetInvocationList();
+            Delegate[] list = m_OnEvt.GetInvocationList();
             // Every handler is called even after one returns true, so later handlers still see the
             // event.
             for (int i = 0; i < list.Length; i++)

@@ -122,30 +122,27 @@ public abstract partial class EventFunctor : IDisposable
 
 	public unsafe EventFunctor()
     {
-        unsafe
+        // Allocates 12 bytes of native memory for the functor, which must match the native
+        // object's size. Construct binds it to this managed instance.
+        WorkEventFunctor*
+        pImpl = (WorkEventFunctor*)Module1.@new(12u);
+        bool b_constructed = false;
+        // If Construct throws, b_constructed stays false and the finally block frees the raw
+        // allocation. This keeps a half-built native object from leaking.
+        try
         {
-            // Allocates 12 bytes of native memory for the functor, which must match the native
-            // object's size. Construct binds it to this managed instance.
-            WorkEventFunctor*
-            pImpl = (WorkEventFunctor*)Module1.@new(12u);
-            bool b_constructed = false;
-            // If Construct throws, b_constructed stays false and the finally block frees the raw
-            // allocation. This keeps a half-built native object from leaking.
-            try
-            {
-                if(pImpl != null)
-                    pImpl = pImpl->Construct(this);
-                b_constructed = true;
-            }
-            finally
-            {
-                if(!b_constructed)
-                    Module1.delete(pImpl);
-            }
-            // The native functor is stored as its base type. Widget.SubscribeEvent hands this
-            // pointer to native code.
-            m_pImpl = (CEventFunctor*)pImpl;
+            if(pImpl != null)
+                pImpl = pImpl->Construct(this);
+            b_constructed = true;
         }
+        finally
+        {
+            if(!b_constructed)
+                Module1.delete(pImpl);
+        }
+        // The native functor is stored as its base type. Widget.SubscribeEvent hands this
+        // pointer to native code.
+        m_pImpl = (CEventFunctor*)pImpl;
     }
 
     public unsafe CEventFunctor* __GetImpl()
@@ -234,8 +231,6 @@ public partial class Widget : IDisposable
 
     public unsafe bool Create(string type, string name)
     {
-	    bool ret_val;
-
         // Each string is copied to unmanaged ANSI memory. The NativeAnsiString in the using block
         // frees it when the block exits, even if the native call throws.
         IntPtr _type = Marshal.StringToHGlobalAnsi(type);
@@ -245,10 +240,9 @@ public partial class Widget : IDisposable
         // Nested using blocks free name before type. Both stay valid for the whole native call.
         using(NativeAnsiString _name_ = new NativeAnsiString(ref _name))
         {
-            ret_val = m_pImpl->Create(_type_.GetAnsiP(), _name_.GetAnsiP());
+            return m_pImpl->Create(_type_.GetAnsiP(), _name_.GetAnsiP());
         }
         }
-	    return ret_val;
     }
     
     public unsafe uint Destroy()
@@ -503,16 +497,13 @@ public partial class Widget : IDisposable
         if(functor == null)
             throw new ArgumentNullException("FendeVan::Widget::SubscribeEvent - argument 'functor' is null.");
 
-        unsafe
+        IntPtr _evt_name = Marshal.StringToHGlobalAnsi(evt_name);
+        using(NativeAnsiString _evt_name_ = new NativeAnsiString(ref _evt_name))
         {
-            IntPtr _evt_name = Marshal.StringToHGlobalAnsi(evt_name);
-            using(NativeAnsiString _evt_name_ = new NativeAnsiString(ref _evt_name))
-            {
-                // Only the native functor pointer is passed. The caller must keep the managed
-                // functor alive for as long as the subscription exists.
-                CEventFunctor* pFunc = functor.__GetImpl();
-	            m_pImpl->SubscribeEvent(_evt_name_.GetAnsiP(), pFunc, b_def_filter, b_type_global);
-            }
+            // Only the native functor pointer is passed. The caller must keep the managed
+            // functor alive for as long as the subscription exists.
+            CEventFunctor* pFunc = functor.__GetImpl();
+            m_pImpl->SubscribeEvent(_evt_name_.GetAnsiP(), pFunc, b_def_filter, b_type_global);
         }
     }
     public void SubscribeEvent(string evt_name, EventFunctor functor)
@@ -550,13 +541,12 @@ public partial class Widget : IDisposable
 
     public unsafe WorkWidget* __GetImpl()
     {
-        WorkWidget* pImpl = m_pImpl;
         // Throws when the wrapper was never bound to a native widget, so callers get a managed
         // error instead of a null dereference.
-        if(pImpl == null)
+        if(m_pImpl == null)
             throw new InvalidProgramException("FendeVan::Widget::__GetImpl - member 'm_pImpl' is invalid.");
 
-	    return pImpl;
+	    return m_pImpl;
     }
 
     /// <summary>
