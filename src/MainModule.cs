@@ -122,10 +122,9 @@ public abstract partial class EventFunctor : IDisposable
 
 	public unsafe EventFunctor()
     {
-        // Allocates 12 bytes of native memory for the functor, which must match the native
-        // object's size. Construct binds it to this managed instance.
-        WorkEventFunctor*
-        pImpl = (WorkEventFunctor*)Module1.@new(12u);
+        // Allocates native memory of the functor's size. Construct binds it to this managed
+        // instance.
+        WorkEventFunctor* pImpl = (WorkEventFunctor*)Module1.@new((uint)sizeof(WorkEventFunctor));
         bool b_constructed = false;
         // If Construct throws, b_constructed stays false and the finally block frees the raw
         // allocation. This keeps a half-built native object from leaking.
@@ -211,8 +210,7 @@ public partial class Widget : IDisposable
     /// </summary>
     protected static unsafe WorkWidget* NewImpl<T>(EWidgetKind kind) where T : unmanaged
     {
-        WorkWidget*
-        pImpl = (WorkWidget*)Module1.@new((uint)sizeof(T));
+        WorkWidget* pImpl = (WorkWidget*)Module1.@new((uint)sizeof(T));
         bool b_constructed = false;
         // If Construct throws, the finally block frees the raw allocation.
         try
