@@ -135,7 +135,7 @@ namespace FendeVan
         /// </summary>
         private unsafe CEditboxWidget* Impl
         {
-            get { return (CEditboxWidget*)((byte*)m_pImplX + 12); }
+            get { return (CEditboxWidget*)((byte*)m_pImplX + sizeof(FENDEVANX.WorkWidget)); }
         }
 
         unsafe private void InitFields()

@@ -179,7 +179,7 @@ namespace FendeVan
         /// </summary>
         private unsafe CListboxWidget* Impl
         {
-            get { return (CListboxWidget*)((byte*)m_pImplX + 12); }
+            get { return (CListboxWidget*)((byte*)m_pImplX + sizeof(FENDEVANX.WorkWidget)); }
         }
 
         private unsafe void InitFields()

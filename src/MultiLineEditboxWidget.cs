@@ -205,7 +205,7 @@ namespace FendeVan
         /// </summary>
         private unsafe CMultiLineEditboxWidget* Impl
         {
-            get { return (CMultiLineEditboxWidget*)((byte*)m_pImplX + 12); }
+            get { return (CMultiLineEditboxWidget*)((byte*)m_pImplX + sizeof(FENDEVANX.WorkWidget)); }
         }
 
         private unsafe void InitFields()

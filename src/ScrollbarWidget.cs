@@ -99,7 +99,7 @@ namespace FendeVan
         /// </summary>
         private unsafe CScrollbarWidget* Impl
         {
-            get { return (CScrollbarWidget*)((byte*)m_pImplX + 12); }
+            get { return (CScrollbarWidget*)((byte*)m_pImplX + sizeof(FENDEVANX.WorkWidget)); }
         }
 
         private unsafe void InitFields()

@@ -82,7 +82,7 @@ namespace FENDEVANX
         /// </summary>
         internal static Window Of(void* p)
         {
-            return ((WorkWidget*)((byte*)p - 12))->Wnd;
+            return ((WorkWidget*)((byte*)p - sizeof(WorkWidget)))->Wnd;
         }
 
         public bool Create(sbyte* type, sbyte* name)
