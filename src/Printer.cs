@@ -86,8 +86,7 @@ namespace FendeVan
         /// </summary>
         unsafe public void __disown__()
         {
-            IntPtr cp = new IntPtr(m_pPrinter->CPrinter_m_pCPrinterAdapter);
-            GCHandle gch = (GCHandle)cp;
+            GCHandle gch = (GCHandle)new IntPtr(m_pPrinter->CPrinter_m_pCPrinterAdapter);
             gch.Target = null;
         }
         /*************************************************************************

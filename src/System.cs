@@ -132,10 +132,9 @@ namespace FendeVan
     /// <returns>Return false, if some definition(or reference) is wrong.</returns>
     public unsafe static bool InjectEvent(TsunKnl.Event e) 
     {
-      TsunKnl.Pointer ptr = e.GetImplPtr();
       // The event's implementation pointer is cast straight to the native event type, so the event
       // must come from this engine's own event classes.
-      return Module1.abo((TSUNGUI.UEvent*)ptr.Get());
+      return Module1.abo((TSUNGUI.UEvent*)e.GetImplPtr().Get());
     }
 
     /// <summary>
